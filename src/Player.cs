@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class Player : MonoBehaviour {
+
+    // Use this for initialization
+    void Start () {
+		
+	}
+	
+	public void Shot () {
+        gameObject.AddComponent<Rigidbody2D>();
+        GetComponent<Rigidbody2D>().velocity=new Vector2(0,0);
+	}
+
+	// Update is called once per frame
+	void Update () {
+		
+	}
+}
