@@ -55,6 +55,7 @@ public class Controil : MonoBehaviour
     void Start()
     {
         instance = this;
+        SetArChed();
         PointCheck.transform.SetParent(null);
         transform.position = Uimanager.instance.positionplayer.position;
         if (bladePlayerBool)

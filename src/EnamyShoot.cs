@@ -52,6 +52,7 @@ public class EnamyShoot : MonoBehaviour
         {
             haveitem = true;
             GetComponent<Animator>().enabled = true;
+            transform.Find("Canvas").gameObject.SetActive(true);
         }
     }
 
