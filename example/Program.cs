@@ -16,6 +16,7 @@ public static class Program
     public static void Main()
     {
         GameScene.Start();
+        Engine.Frame(FrameTime);
         string line;
         while (!Engine.quitting && (line = Console.ReadLine()) != null)
         {
@@ -71,6 +72,10 @@ public static class Program
                     }
                     return;
                 case "prefs":
+                    if (!Engine.Prefs.Any())
+                    {
+                        Console.WriteLine("nothing saved");
+                    }
                     foreach (KeyValuePair<string, int> pref in Engine.Prefs)
                     {
                         Console.WriteLine(pref.Key + " = " + pref.Value);
@@ -87,9 +92,9 @@ public static class Program
                     return;
             }
         }
-        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentOutOfRangeException)
+        catch (Exception e)
         {
-            Console.WriteLine("bad command: " + line);
+            Console.WriteLine("bad command: " + line + " (" + e.Message + ")");
             return;
         }
         Dictionary<GameObject, string> after = Shown();

@@ -207,10 +207,14 @@ public class RoundTests : Play
     [Fact]
     public void JumpAndSitLastOneSecond()
     {
-        Run("click Uimanager playBtn", "wait 0.1", "click ArrowPlayer jumpBtn", "click ArrowPlayer sitBtn");
+        Run("click Uimanager playBtn", "wait 0.1", "click ArrowPlayer jumpBtn");
         Animator animator = Controil.instance.GetComponent<Animator>();
-        Assert.True(animator.GetBool("Jump") && animator.GetBool("Sit"));
+        Assert.True(animator.GetBool("Jump"));
         Run("wait 1.1");
-        Assert.False(animator.GetBool("Jump") || animator.GetBool("Sit"));
+        Assert.False(animator.GetBool("Jump"));
+        Run("click ArrowPlayer sitBtn");
+        Assert.True(animator.GetBool("Sit"));
+        Run("wait 1.1");
+        Assert.False(animator.GetBool("Sit"));
     }
 }
