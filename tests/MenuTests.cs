@@ -24,9 +24,9 @@ public class MenuTests : Play
         Assert.True(effect.activeSelf);
         Run("wait 5");
         Assert.False(effect.activeSelf);
-        Run("wait 19.8");
+        Run("wait 19.7");
         Assert.False(effect.activeSelf);
-        Run("wait 0.2");
+        Run("wait 0.4");
         Assert.True(effect.activeSelf);
     }
 

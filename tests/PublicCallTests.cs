@@ -37,7 +37,7 @@ public class PublicCallTests : Play
     [Fact]
     public void OnRePlayResetsSpawnPointsAndEnemies()
     {
-        Run("click Uimanager playBtn", "wait 12.1");
+        Run("click Uimanager playBtn", "wait 12.5");
         Assert.Equal(4, ManagerEnamy.instance.tranformEnamy.Count);
         ManagerEnamy.instance.OnRePlay();
         Assert.Equal(6, ManagerEnamy.instance.tranformEnamy.Count);

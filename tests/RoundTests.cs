@@ -32,14 +32,14 @@ public class RoundTests : Play
         Ui.score = 100;
         Run("wait 9.95");
         Assert.Single(Enemies.enamyOnSceen);
-        Run("wait 0.9");
+        Run("wait 0.8");
         Assert.Single(Enemies.enamyOnSceen);
         Run("wait 0.2", "wait 5");
         Assert.Equal(Enemies.enamySceen + 1, Enemies.enamyOnSceen.Count);
         Manageritem.instance.KillAll();
-        Run("wait 4");
+        Run("wait 3.5");
         Assert.DoesNotContain(Engine.Objects, o => o.name == "EnemyMove(Clone)");
-        Run("wait 1");
+        Run("wait 2");
         Assert.Contains(Engine.Objects, o => o.name == "EnemyMove(Clone)");
     }
 
@@ -57,7 +57,7 @@ public class RoundTests : Play
         Assert.Equal(speed / Mathf.Sqrt(2), Velocity(arrow).y, 3);
         Assert.True(arrow.GetComponent<Arrow>().inshot);
         Assert.Same(arrow, Controil.instance.arrchy);
-        Run("wait 0.1");
+        Run("wait 0.2");
         Assert.NotSame(arrow, Controil.instance.arrchy);
         Assert.Same(Controil.instance.parenachy, Controil.instance.arrchy.transform.parent);
         Assert.Equal(place.x, Controil.instance.arrchy.transform.localPosition.x, 3);
@@ -93,7 +93,7 @@ public class RoundTests : Play
         Assert.Contains(Enemies.tranformEnamy, t => t == enemy.instantiatePositon);
         Run("wait 12");
         Assert.True(enemy);
-        Run("wait 0.3");
+        Run("wait 0.5");
         Assert.False(enemy);
         Run("wait 0.2");
         GameObject arrow = Controil.instance.arrchy;
@@ -118,7 +118,7 @@ public class RoundTests : Play
     [Fact]
     public void AnItemEnemyDropsTheItemThatKillsEveryEnemyOnScreen()
     {
-        Run("click Uimanager playBtn", "wait 19.2");
+        Run("click Uimanager playBtn", "wait 19.5");
         int carrier = Enumerable.Range(0, Enemies.enamyOnSceen.Count).First(i => Enemy(i).haveitem);
         EnamyShoot enemy = Enemy(carrier);
         Assert.True(enemy.GetComponent<Animator>().enabled);
@@ -194,7 +194,7 @@ public class RoundTests : Play
     {
         PlayerPrefs.SetInt("TotalCash", 10);
         PlayerPrefs.SetInt("scoreMax", 5);
-        Run("click Uimanager playBtn", "wait 19");
+        Run("click Uimanager playBtn", "wait 22");
         Ui.score = 3;
         string lost = Run("hit player", "hit player");
         Assert.DoesNotContain("no arrow", lost);

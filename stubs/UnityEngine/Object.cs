@@ -159,7 +159,7 @@ namespace UnityEngine
     {
         internal bool awoken, started;
 
-        public void Invoke(string methodName, float time) => Engine.pending.Add(new Engine.Pending { owner = this, method = methodName, due = Time.time + time });
+        public void Invoke(string methodName, float time) => Engine.pending.Add(new Engine.Pending { owner = this, method = methodName, due = Time.now + time });
         public void CancelInvoke() => Engine.pending.RemoveAll(p => p.owner == this && p.method != null);
         public void CancelInvoke(string methodName) => Engine.pending.RemoveAll(p => p.owner == this && p.method == methodName);
         public void StartCoroutine(IEnumerator routine) => Engine.Resume(new Engine.Pending { owner = this, routine = routine });
@@ -232,7 +232,7 @@ namespace UnityEngine
             internal MonoBehaviour owner;
             internal string method;
             internal IEnumerator routine;
-            internal float due;
+            internal double due;
         }
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
@@ -271,14 +271,14 @@ namespace UnityEngine
         internal static void Resume(Pending p)
         {
             if (!p.routine.MoveNext()) return;
-            p.due = Time.time + (p.routine.Current is WaitForSeconds w ? w.seconds : 0);
+            p.due = Time.now + (p.routine.Current is WaitForSeconds w ? w.seconds : 0);
             pending.Add(p);
         }
 
         public static void Frame(float seconds)
         {
             Time.deltaTime = seconds * Time.timeScale;
-            Time.time += Time.deltaTime;
+            Time.now += Time.deltaTime;
             List<MonoBehaviour> all = objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
             foreach (MonoBehaviour b in all.Where(b => b && !b.started && b.enabled && b.gameObject.activeInHierarchy))
             {
@@ -287,7 +287,7 @@ namespace UnityEngine
             }
             foreach (MonoBehaviour b in all)
                 if (b && b.started && b.enabled && b.gameObject.activeInHierarchy) b.Call("Update");
-            foreach (Pending p in pending.Where(p => p.due <= Time.time).OrderBy(p => p.due).ToList())
+            foreach (Pending p in pending.Where(p => p.due <= Time.now).OrderBy(p => p.due).ToList())
             {
                 if (!pending.Remove(p) || !p.owner) continue;
                 if (p.routine != null) Resume(p);

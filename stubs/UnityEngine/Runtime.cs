@@ -9,7 +9,8 @@ namespace UnityEngine
     {
         public static float timeScale { get; set; } = 1;
         public static float deltaTime { get; internal set; }
-        public static float time { get; internal set; }
+        internal static double now;
+        public static float time => (float)now;
     }
 
     public static class PlayerPrefs
