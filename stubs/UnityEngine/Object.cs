@@ -44,7 +44,7 @@ namespace UnityEngine
                 for (Type t = c.GetType(); t != typeof(Object); t = t.BaseType)
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                         f.SetValue(c, Remap(f.GetValue(c), map));
-            if (copy.activeInHierarchy) Engine.AwakeTree(copy);
+            Engine.AwakeTree(copy);
             return copy;
         }
 
@@ -116,7 +116,7 @@ namespace UnityEngine
         {
             var c = new T { gameObject = this };
             components.Add(c);
-            if (activeInHierarchy) Engine.AwakeTree(this);
+            Engine.AwakeTree(this);
             return c;
         }
 
@@ -124,9 +124,8 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
-            bool was = activeInHierarchy;
             activeSelf = value;
-            if (!was && activeInHierarchy) Engine.AwakeTree(this);
+            Engine.AwakeTree(this);
         }
 
         public void SendMessage(string methodName, object value = null)
