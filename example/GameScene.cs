@@ -126,9 +126,8 @@ public static class GameScene
     static GameObject Player(string name, bool blade, GameObject arrowPrefab, Sprite[] heads, Sprite[] blades)
     {
         GameObject player = New(name, active: false);
-        player.AddComponent<Animator>();
         Controil controil = player.AddComponent<Controil>();
-        controil.playerMain = player;
+        controil.playerMain = New<Animator>("Rig", player.transform).gameObject;
         controil.bladePlayerBool = blade;
         controil.headSprite = heads;
         controil.bladeSprite = blades;

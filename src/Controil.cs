@@ -282,7 +282,7 @@ public class Controil : MonoBehaviour
 
     public void idle()
     {
-        gameObject.GetComponent<Animator>().SetBool("Jump", false);
-        gameObject.GetComponent<Animator>().SetBool("Sit", false);
+        playerMain.gameObject.GetComponent<Animator>().SetBool("Jump", false);
+        playerMain.gameObject.GetComponent<Animator>().SetBool("Sit", false);
     }
 }

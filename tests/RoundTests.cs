@@ -208,7 +208,7 @@ public class RoundTests : Play
     public void JumpAndSitLastOneSecond()
     {
         Run("click Uimanager playBtn", "wait 0.1", "click ArrowPlayer jumpBtn");
-        Animator animator = Controil.instance.GetComponent<Animator>();
+        Animator animator = Controil.instance.playerMain.GetComponent<Animator>();
         Assert.True(animator.GetBool("Jump"));
         Run("wait 1.1");
         Assert.False(animator.GetBool("Jump"));
