@@ -123,7 +123,11 @@ public class EnamyShoot : MonoBehaviour
                 {
                     archy.AddComponent<Rigidbody2D>();
                 }
-                archy.AddComponent<BallLauncher>().enabled=false;
+                if (!archy.GetComponent<BallLauncher>())
+                {
+                    archy.AddComponent<BallLauncher>();
+                }
+                archy.GetComponent<BallLauncher>().enabled=false;
                 archy.GetComponent<Rigidbody2D>().gravityScale = 1;
                 archy.GetComponent<Rigidbody2D>().AddForceAtPosition(new Vector2(Random.Range(-focere, focere), Random.Range(-focere, focere))
                 , new Vector2(Random.Range(-focereposition, focereposition), Random.Range(-focereposition, focereposition)));
