@@ -46,7 +46,7 @@ public class GameManager : MonoBehaviour
     }
     public void enableParticalFun()
     {
-        particalSystem[Random.Range(0, particalSystem.Length - 1)].SetActive(true);
+        particalSystem[Random.Range(0, particalSystem.Length)].SetActive(true);
         Invoke("disableParticalFun", 5f);
 
     }
