@@ -25,10 +25,9 @@ public class BallLauncher : MonoBehaviour
 
     public void Launch()
     {
-        Vector2 velocity = LaunchVelocity();
         transform.SetParent(null);
         GetComponent<Rigidbody2D>().gravityScale = gravityScale;
-        GetComponent<Rigidbody2D>().velocity = velocity;
+        GetComponent<Rigidbody2D>().velocity = LaunchVelocity();
         inshow = true;
     }
 

@@ -113,9 +113,7 @@ public class Controil : MonoBehaviour
                 diePart[c].SetActive(false);
             }
 
-            int a = PlayerPrefs.GetInt("TotalCash");
-            a = a + Uimanager.instance.score;
-            PlayerPrefs.SetInt("TotalCash", a);
+            PlayerPrefs.SetInt("TotalCash", PlayerPrefs.GetInt("TotalCash") + Uimanager.instance.score);
             isdie = true;
             Uimanager.instance.OnLost();
 
@@ -226,8 +224,7 @@ public class Controil : MonoBehaviour
                                 moveacheed = 0.4f;
                             }
 
-                            float a = -moveacheed;
-                            ob.transform.localPosition = new Vector3(0, 0, a);
+                            ob.transform.localPosition = new Vector3(0, 0, -moveacheed);
                             parent.transform.localEulerAngles = new Vector3(0, 0, AngleBetweenVector2(pointst, PointCheck.position) - 180);
                         }
                     }

@@ -47,8 +47,7 @@ public class EnamyShoot : MonoBehaviour
         positionlast = archy.transform.localPosition;
         rotaylast = archy.transform.localEulerAngles;
         Invoke("ShowArchy", 0.1f);
-        int a = Random.Range(0, 6);
-        if (a == 1)
+        if (Random.Range(0, 6) == 1)
         {
             haveitem = true;
             GetComponent<Animator>().enabled = true;

@@ -67,8 +67,7 @@ public class GameManager : MonoBehaviour
     public void playerImageFun()
     {
         // 0 selects the arrow image and any other value selects the blade image.
-        int temp = PlayerPrefs.GetInt("SelectPlayer");
-        if (temp == 0)
+        if (PlayerPrefs.GetInt("SelectPlayer") == 0)
         {
             arrowImage.SetActive(true);
             bladeImage.SetActive(false);
@@ -175,8 +174,7 @@ public class GameManager : MonoBehaviour
             cavasSetting.GetComponent<Canvas>().sortingOrder = 0;
             // Applied on every pass so items 2 and 3 keep the player choice after the loop
             // activates them; needs at least four entries.
-            int temp = PlayerPrefs.GetInt("SelectPlayer");
-            if (temp == 0)
+            if (PlayerPrefs.GetInt("SelectPlayer") == 0)
             {
                 gameObjectToEnable[2].SetActive(true);
                 gameObjectToEnable[3].SetActive(false);

@@ -181,33 +181,25 @@ public class ShopManger : MonoBehaviour
 
             // For example, 500 coins with price[val] at 200 leave 300; the >= check keeps the
             // total from going below zero.
-            int temp = PlayerPrefs.GetInt("TotalCash");
-            temp = temp - price[val];
-            PlayerPrefs.SetInt("TotalCash", temp);
+            PlayerPrefs.SetInt("TotalCash", PlayerPrefs.GetInt("TotalCash") - price[val]);
         }
         if (val == 1 && PlayerPrefs.GetInt("TotalCash") >= price[val])
         {
             PlayerPrefs.SetInt("RibbonBuyed2", 1);
 
-            int temp = PlayerPrefs.GetInt("TotalCash");
-            temp = temp - price[val];
-            PlayerPrefs.SetInt("TotalCash", temp);
+            PlayerPrefs.SetInt("TotalCash", PlayerPrefs.GetInt("TotalCash") - price[val]);
         }
         if (val == 2 && PlayerPrefs.GetInt("TotalCash") >= price[val])
         {
             PlayerPrefs.SetInt("RibbonBuyed3", 1);
 
-            int temp = PlayerPrefs.GetInt("TotalCash");
-            temp = temp - price[val];
-            PlayerPrefs.SetInt("TotalCash", temp);
+            PlayerPrefs.SetInt("TotalCash", PlayerPrefs.GetInt("TotalCash") - price[val]);
         }
         if (val == 3 && PlayerPrefs.GetInt("TotalCash") >= price[val])
         {
             PlayerPrefs.SetInt("RibbonBuyed4", 1);
 
-            int temp = PlayerPrefs.GetInt("TotalCash");
-            temp = temp - price[val];
-            PlayerPrefs.SetInt("TotalCash", temp);
+            PlayerPrefs.SetInt("TotalCash", PlayerPrefs.GetInt("TotalCash") - price[val]);
         }
 
 
@@ -223,33 +215,25 @@ public class ShopManger : MonoBehaviour
         {
             PlayerPrefs.SetInt("BladeBuyed1", 1);
 
-            int temp = PlayerPrefs.GetInt("TotalCash");
-            temp = temp - price[val];
-            PlayerPrefs.SetInt("TotalCash", temp);
+            PlayerPrefs.SetInt("TotalCash", PlayerPrefs.GetInt("TotalCash") - price[val]);
         }
         if (val == 1 && PlayerPrefs.GetInt("TotalCash") >= price[val])
         {
             PlayerPrefs.SetInt("BladeBuyed2", 1);
 
-            int temp = PlayerPrefs.GetInt("TotalCash");
-            temp = temp - price[val];
-            PlayerPrefs.SetInt("TotalCash", temp);
+            PlayerPrefs.SetInt("TotalCash", PlayerPrefs.GetInt("TotalCash") - price[val]);
         }
         if (val == 2 && PlayerPrefs.GetInt("TotalCash") >= price[val])
         {
             PlayerPrefs.SetInt("BladeBuyed3", 1);
 
-            int temp = PlayerPrefs.GetInt("TotalCash");
-            temp = temp - price[val];
-            PlayerPrefs.SetInt("TotalCash", temp);
+            PlayerPrefs.SetInt("TotalCash", PlayerPrefs.GetInt("TotalCash") - price[val]);
         }
         if (val == 3 && PlayerPrefs.GetInt("TotalCash") >= price[val])
         {
             PlayerPrefs.SetInt("BladeBuyed4", 1);
 
-            int temp = PlayerPrefs.GetInt("TotalCash");
-            temp = temp - price[val];
-            PlayerPrefs.SetInt("TotalCash", temp);
+            PlayerPrefs.SetInt("TotalCash", PlayerPrefs.GetInt("TotalCash") - price[val]);
         }
 
         GameManager.instance.totalCash.text = PlayerPrefs.GetInt("TotalCash").ToString();
