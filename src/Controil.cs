@@ -237,7 +237,7 @@ public class Controil : MonoBehaviour
     void WaitResponce()
     {
         CancelInvoke("WaitResponce");
-        ob.transform.localPosition = new Vector3(0, 0, 0);
+        ob.transform.localPosition = Vector3.zero;
     }
 
     /// <summary>

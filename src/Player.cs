@@ -9,7 +9,7 @@ public class Player : MonoBehaviour {
 	
 	public void Shot () {
         gameObject.AddComponent<Rigidbody2D>();
-        GetComponent<Rigidbody2D>().velocity=new Vector2(0,0);
+        GetComponent<Rigidbody2D>().velocity=Vector2.zero;
 	}
 
 	// Update is called once per frame
